@@ -1,0 +1,25 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using AppBootstrap;
+namespace AppBootstrap {
+    internal class ErrorHandlerSetup {
+        public ErrorHandlerSetup() {
+        }
+        /// <summary>
+        /// Background-thread failures reach UnhandledException, and UI-thread failures reach
+        /// ThreadException. Both are logged with the same message.
+        /// </summary>
+        public static void RegisterErrorHandlers() {
+            AppDomain.CurrentDomain.UnhandledException += OnUnhandledException;
+            Application.ThreadException += OnThreadException;
+        }
+        private static void OnUnhandledException(object sender, UnhandledExceptionEventArgs e) {
+            Exception exception = (Exception)e.ExceptionObject;
+            Logger.LogError(StringDecoder.Get(929), exception);
+        }
+        private static void OnThreadException(object sender, ThreadExceptionEventArgs e) {
+            Logger.LogError(StringDecoder.Get(929), e.Exception);
+        }
+    }
+}
