@@ -19,7 +19,7 @@ namespace AppBootstrap
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             frmLanguage.SetLanguages();
-            frmLanguage.SetLanguage();
+            InitializeLanguage();
             ErrorHandlerSetup.RegisterErrorHandlers();
             // A setup link skips the single-instance check and the main window and only starts the
             // updater download.
