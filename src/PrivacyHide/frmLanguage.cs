@@ -84,9 +84,6 @@ namespace PrivacyHide {
             Controls.Add(lvLanguages);
             Controls.Add(btnOk);
             AcceptButton = btnOk;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(480, 320);
             Text = AppState.AppRegName;
