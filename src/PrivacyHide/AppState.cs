@@ -13,7 +13,7 @@ namespace PrivacyHide {
         /// </summary>
         public static readonly string RunUpdateFileName = Path.Combine(Path.GetTempPath(), "PrivacyHideSetup.exe");
         public static void DeleteRUpdate() {
-            if (File.Exists(RunUpdateFileName)) File.Delete(RunUpdateFileName);
+            File.Delete(RunUpdateFileName);
         }
         public static void ExceptionHandler(Exception ex) {
             Logger.LogError(ex.Message, ex);
