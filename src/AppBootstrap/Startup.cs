@@ -65,7 +65,9 @@ namespace AppBootstrap
                     // Waits until another live copy has a main window, re-scanning each pass
                     // because the copy found earlier may have exited. HWND_BROADCAST (0xFFFF)
                     // sends WM_ACTIVATEAPP to every top-level window, and DoEvents keeps this
-                    // copy's messages pumping.
+                    // copy's messages pumping. This copy starts when no other live copy is left,
+                    // or when none shows a main window within ten seconds (a hidden one has none).
+                    Stopwatch waited = Stopwatch.StartNew();
                     while (hWnd == IntPtr.Zero)
                     {
                         Application.DoEvents();
@@ -78,8 +80,9 @@ namespace AppBootstrap
                                 i = j;
                                 break;
                             }
-                        if (i != -1)
-                            hWnd = uaProcs[i].MainWindowHandle;
+                        if ((i == -1) || (waited.ElapsedMilliseconds > 10000))
+                            return;
+                        hWnd = uaProcs[i].MainWindowHandle;
                     }
                     bool bringAppResult = msgClass.bringAppToFront(hWnd);
                     msg = msgClass.sendWindowsStringMessage(hWnd, IntPtr.Zero, new AppCommunicationMsgs().activateMessage);
@@ -106,6 +109,7 @@ namespace AppBootstrap
                 regApp = regPrograms.OpenSubKey(AppState.AppRegName, true);
                 if (regApp == null)
                     regApp = regPrograms.CreateSubKey(AppState.AppRegName);
+                regPrograms.Close();
                 regPrograms = regApp;
                 bool newFlag = false;
                 // A missing Language value marks first run. The dialog's choice is stored whatever
