@@ -7,7 +7,6 @@ namespace PrivacyHide {
     public class MessageHelper2 {
         public const int WM_ACTIVATEAPP = 0x001C;
         public const int WM_COPYDATA = 0x004A;
-        private const int SW_RESTORE = 9;
         [StructLayout(LayoutKind.Sequential)]
         public struct COPYDATASTRUCT {
             public IntPtr dwData;
@@ -21,15 +20,10 @@ namespace PrivacyHide {
         private static extern int SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, ref COPYDATASTRUCT lParam);
         [DllImport("user32.dll")]
         private static extern bool SetForegroundWindow(IntPtr hWnd);
-        [DllImport("user32.dll")]
-        private static extern bool IsIconic(IntPtr hWnd);
-        [DllImport("user32.dll")]
-        private static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
         /// <summary>
-        /// Restores the window if it is minimised and brings it to the foreground.
+        /// Brings the window to the foreground; the activate message then restores it.
         /// </summary>
         public bool bringAppToFront(IntPtr hWnd) {
-            if (IsIconic(hWnd)) ShowWindow(hWnd, SW_RESTORE);
             return SetForegroundWindow(hWnd);
         }
         /// <summary>
