@@ -60,7 +60,6 @@ namespace AppBootstrap
                 if (i != -1)
                 {
                     MessageHelper2 msgClass = new MessageHelper2();
-                    int msg;
                     IntPtr hWnd = uaProcs[i].MainWindowHandle;
                     // Waits until another live copy has a main window, re-scanning each pass
                     // because the copy found earlier may have exited. HWND_BROADCAST (0xFFFF)
@@ -71,7 +70,7 @@ namespace AppBootstrap
                     while (hWnd == IntPtr.Zero)
                     {
                         Application.DoEvents();
-                        MessageHelper2.PostMessage((IntPtr)0xFFFF, (uint)MessageHelper2.WM_ACTIVATEAPP, IntPtr.Zero, IntPtr.Zero);
+                        MessageHelper2.PostMessage((IntPtr)0xFFFF, MessageHelper2.WM_ACTIVATEAPP, IntPtr.Zero, IntPtr.Zero);
                         uaProcs = Process.GetProcessesByName(procStr);
                         i = -1;
                         for (int j = 0; j <= uaProcs.GetUpperBound(0); j++)
@@ -84,8 +83,8 @@ namespace AppBootstrap
                             return;
                         hWnd = uaProcs[i].MainWindowHandle;
                     }
-                    bool bringAppResult = msgClass.bringAppToFront(hWnd);
-                    msg = msgClass.sendWindowsStringMessage(hWnd, IntPtr.Zero, new AppCommunicationMsgs().activateMessage);
+                    msgClass.bringAppToFront(hWnd);
+                    msgClass.sendWindowsStringMessage(hWnd, IntPtr.Zero, new AppCommunicationMsgs().activateMessage);
                     // This copy ends once the running one has been brought forward and sent the
                     // activate message, so only one instance stays open.
                     Environment.Exit(0);
@@ -111,15 +110,13 @@ namespace AppBootstrap
                     regApp = regPrograms.CreateSubKey(AppState.AppRegName);
                 regPrograms.Close();
                 regPrograms = regApp;
-                bool newFlag = false;
                 // A missing Language value marks first run. The dialog's choice is stored whatever
                 // DialogResult it returns.
                 if (regPrograms.GetValue("Language") == null)
                 {
                     frmLanguage f = new frmLanguage();
-                    DialogResult dr = f.ShowDialog();
+                    f.ShowDialog();
                     regPrograms.SetValue("Language", frmLanguage.SelectedLanguageCode);
-                    newFlag = true;
                 }
 
                 if ((regPrograms != null) && (regPrograms.GetValue("Language") != null))
