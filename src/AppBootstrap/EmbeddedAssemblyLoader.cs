@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using AppBootstrap;
 namespace AppBootstrap {
     /// <summary>
     /// Handlers are registered once, by the static constructor. WarmUp is empty, so calling it only
@@ -18,8 +17,6 @@ namespace AppBootstrap {
             Assembly executing = Assembly.GetExecutingAssembly();
             string name = GetPayloadName(executing);
             resourceAssembly = Assembly.Load(name);
-        }
-        public EmbeddedAssemblyLoader() {
         }
         internal static void WarmUp() {
         }

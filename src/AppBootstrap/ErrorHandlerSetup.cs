@@ -1,11 +1,8 @@
 using System;
 using System.Threading;
 using System.Windows.Forms;
-using AppBootstrap;
 namespace AppBootstrap {
     internal class ErrorHandlerSetup {
-        public ErrorHandlerSetup() {
-        }
         /// <summary>
         /// Background-thread failures reach UnhandledException, and UI-thread failures reach
         /// ThreadException. Both are logged with the same message.
@@ -15,8 +12,7 @@ namespace AppBootstrap {
             Application.ThreadException += OnThreadException;
         }
         private static void OnUnhandledException(object sender, UnhandledExceptionEventArgs e) {
-            Exception exception = (Exception)e.ExceptionObject;
-            Logger.LogError(StringDecoder.Get(929), exception);
+            Logger.LogError(StringDecoder.Get(929), (Exception)e.ExceptionObject);
         }
         private static void OnThreadException(object sender, ThreadExceptionEventArgs e) {
             Logger.LogError(StringDecoder.Get(929), e.Exception);
